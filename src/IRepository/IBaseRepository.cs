@@ -1,5 +1,4 @@
 using Valrelio.ScheduledTaskSystem.Model.Entity.JAKMS_New;
-using Valrelio.ScheduledTaskSystem.Repository.Reposity.Data.Model;
 using SqlSugar;
 
 namespace Valrelio.ScheduledTaskSystem.Repository.IRepository
@@ -10,5 +9,12 @@ namespace Valrelio.ScheduledTaskSystem.Repository.IRepository
     public interface IBaseRepository
     {
         ITenant MainDbClient { get; }
+    }
+
+    /// <summary>
+    /// Repository of one entity, bound to the database named by the entity's tenant attribute.
+    /// </summary>
+    public interface IBaseRepository<TEntity> : ISimpleClient<TEntity> where TEntity : class, new()
+    {
     }
 }

@@ -49,7 +49,8 @@ namespace Valrelio.ScheduledTaskSystem.Repository.Repository
             return await _valrelioMsNewDbClient.Queryable<RfqStatistic>().Where(b => b.CreateTime >= startTime && b.CreateTime < endTime).Select(r =>
                        new RfqStatisticSummaryDto
                        {
-
+                           RfqOrderCount = SqlFunc.AggregateSum(r.RfqOrderCount),
+                           RfqDetailCount = SqlFunc.AggregateSum(r.RfqDetailCount)
                        }).FirstAsync();
         }
     }

@@ -1,0 +1,7 @@
+namespace Valrelio.ScheduledTaskSystem.Model.Entity.JAKMS_New
+{
+    public class StatisticSetting
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using SqlSugar;
+
+namespace Valrelio.ScheduledTaskSystem.Model.Entity.JAKMS_New
+{
+    [Tenant("JAKMS_New")]
+    public class StockFilter
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valrelio.ScheduledTaskSystem.Model.Enum
+{
+    public enum VoteMfgEnum
+    {
+        OnPopularMfg
+    }
+}

@@ -1,0 +1,8 @@
+namespace Valrelio.ScheduledTaskSystem.Model.Enum
+{
+    public enum WebSiteEnum
+    {
+        ValreLioMall,
+        Digi
+    }
+}
