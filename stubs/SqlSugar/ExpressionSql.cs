@@ -33,6 +33,11 @@ namespace SqlSugar
             return name;
         }
 
+        /// <summary>
+        /// " WHERE a AND b" for the given conditions, or nothing when there are none.
+        /// </summary>
+        public static string WhereClause(List<string> conditions) => conditions.Count > 0 ? " WHERE " + string.Join(" AND ", conditions) : "";
+
         public static IEnumerable<string> MemberNames(LambdaExpression lambda)
         {
             var body = lambda.Body is UnaryExpression u ? u.Operand : lambda.Body;

@@ -127,8 +127,7 @@ namespace SqlSugar
         internal (string Sql, List<SugarParameter> Parameters) ToSql()
         {
             var parameters = new List<SugarParameter>(_parameters);
-            var sql = new StringBuilder($"SELECT {(_distinct ? "DISTINCT " : "")}{_select} FROM {_from}");
-            if (_where.Count > 0) sql.Append(" WHERE ").Append(string.Join(" AND ", _where));
+            var sql = new StringBuilder($"SELECT {(_distinct ? "DISTINCT " : "")}{_select} FROM {_from}{ExpressionSql.WhereClause(_where)}");
             if (_order.Count > 0) sql.Append(" ORDER BY ").Append(string.Join(", ", _order));
             if (_skip != null || _take != null)
             {

@@ -71,8 +71,7 @@ namespace SqlSugar
             var info = EntityInfo.Of(typeof(T));
             if (_rows == null)
             {
-                var where = _where.Count > 0 ? " WHERE " + string.Join(" AND ", _where) : "";
-                return _client.ExecuteAsync(new[] { ($"UPDATE {info.Table} SET {string.Join(", ", _set)}{where}", _parameters) });
+                return _client.ExecuteAsync(new[] { ($"UPDATE {info.Table} SET {string.Join(", ", _set)}{ExpressionSql.WhereClause(_where)}", _parameters) });
             }
             var whereColumns = _whereColumns ?? new[] { info.Key.Name };
             var updateColumns = _updateColumns ?? info.Columns.Select(p => p.Name).Except(whereColumns).Except(new[] { info.Key?.Name });
@@ -99,8 +98,7 @@ namespace SqlSugar
 
         public Task<int> ExecuteCommandAsync()
         {
-            var where = _where.Count > 0 ? " WHERE " + string.Join(" AND ", _where) : "";
-            return _client.ExecuteAsync(new[] { ($"DELETE FROM {EntityInfo.Of(typeof(T)).Table}{where}", _parameters) });
+            return _client.ExecuteAsync(new[] { ($"DELETE FROM {EntityInfo.Of(typeof(T)).Table}{ExpressionSql.WhereClause(_where)}", _parameters) });
         }
     }
 
