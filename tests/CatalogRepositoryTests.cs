@@ -46,7 +46,8 @@ namespace Valrelio.ScheduledTaskSystem.Repository.Tests
                 new CustomPrice { ProductID = 2, EnabledPrice = true, UpdateTime = Db.Now.AddDays(-9) },
                 new CustomPrice { ProductID = 3, EnabledPrice = true, UpdateTime = Db.Now, CutoffTime = Db.Now.AddDays(-1) },
                 new CustomPrice { ProductID = 4, EnabledPrice = true, UpdateTime = Db.Now, CutoffTime = Db.Now.AddDays(1) },
-                new CustomPrice { ProductID = 5, EnabledPrice = true, UpdateTime = Db.Now, PartNo = "LM317", MFG = "TI" });
+                new CustomPrice { ProductID = 5, EnabledPrice = true, UpdateTime = Db.Now, PartNo = "LM317", MFG = "TI" },
+                new CustomPrice { ProductID = 7, UpdateTime = Db.Now, PartNo = "LM358" });
             var repository = new CustomPriceRepository(_db);
 
             Assert.Equal(1, await repository.DisableCustomPriceOverLast10Day());
@@ -58,6 +59,7 @@ namespace Valrelio.ScheduledTaskSystem.Repository.Tests
 
             Assert.Equal(5, (await repository.GetByPartNoMFG("LM317", "TI")).ProductID);
             Assert.Null(await repository.GetByPartNoMFG("LM317", "ST"));
+            Assert.Equal(7, (await repository.GetByPartNoMFG("LM358", null)).ProductID);
 
             Assert.True(await repository.InsertCustomPrice(new CustomPrice { ProductID = 6, PartNo = "NE555", MFG = "ST", UpdateTime = Db.Now }));
             var added = await repository.GetByPartNoMFG("NE555", "ST");

@@ -11,7 +11,7 @@ namespace SqlSugar
 {
     /// <summary>
     /// Members of the row become columns; any part that does not use the row is evaluated here and
-    /// sent as a parameter.
+    /// sent as a parameter, except a null compared with == or !=, which becomes IS NULL or IS NOT NULL.
     /// </summary>
     internal class ExpressionSql
     {
@@ -74,6 +74,8 @@ namespace SqlSugar
             {
                 LambdaExpression lambda => Sql(lambda.Body),
                 MemberExpression member => EntityInfo.Quote(member.Member.Name),
+                BinaryExpression { NodeType: ExpressionType.Equal or ExpressionType.NotEqual } binary when !UsesRow(binary.Right) && Evaluate(binary.Right) == null =>
+                    $"({Sql(binary.Left)} IS {(binary.NodeType == ExpressionType.Equal ? "" : "NOT ")}NULL)",
                 BinaryExpression binary => $"({Sql(binary.Left)} {Operator(binary.NodeType)} {Sql(binary.Right)})",
                 MethodCallExpression call => Call(call),
                 _ => throw new NotSupportedException(e.ToString())
