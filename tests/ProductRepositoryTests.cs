@@ -88,6 +88,7 @@ namespace Valrelio.ScheduledTaskSystem.Repository.Tests
             Assert.Equal(6, (await repository.GetRandomList()).Count);
             var sample = await repository.GetRandomListByMainCategoryIds(new List<int> { 0, 2 }, 2);
             Assert.Equal(new[] { 0, 0, 2, 2 }, sample.Select(p => p.MainCategoryId).OrderBy(i => i));
+            Assert.Empty(await repository.GetRandomListByMainCategoryIds(new List<int>()));
         }
     }
 }

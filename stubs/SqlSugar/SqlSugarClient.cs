@@ -45,7 +45,9 @@ namespace SqlSugar
         public ISugarQueryable<T> UnionAll<T>(List<ISugarQueryable<T>> queryables) where T : class, new()
         {
             var parts = queryables.Cast<QueryableProvider<T>>().Select(q => q.ToSql()).ToList();
-            var from = "(" + string.Join(" UNION ALL ", parts.Select((p, i) => $"SELECT * FROM ({p.Sql}) u{i}")) + ") t";
+            // No query unites to no rows, as an empty list in Contains matches nothing.
+            var from = parts.Count == 0 ? $"(SELECT * FROM {EntityInfo.Of(typeof(T)).Table} WHERE 1 = 0) t"
+                : "(" + string.Join(" UNION ALL ", parts.Select((p, i) => $"SELECT * FROM ({p.Sql}) u{i}")) + ") t";
             return new QueryableProvider<T>(this, from, parts.SelectMany(p => p.Parameters).ToList());
         }
 
