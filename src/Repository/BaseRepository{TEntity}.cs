@@ -14,7 +14,7 @@ namespace Valrelio.ScheduledTaskSystem.Repository.Repository
         {
             // An entity without a tenant attribute cannot be routed, so this line requires TEntity
             // to carry one.
-            Context = (ISqlSugarClient)context.AsTenant().GetConnectionScopeWithAttr<TEntity>();
+            Context = context.AsTenant().GetConnectionScopeWithAttr<TEntity>();
         }
     }
 }

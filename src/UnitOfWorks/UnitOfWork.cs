@@ -53,7 +53,7 @@ public class UnitOfWork : IUnitOfWork
             IsTran = false;
             IsCommit = true;
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             await Tenant.RollbackTranAsync();
             throw;
