@@ -10,8 +10,8 @@ using System.Threading;
 namespace SqlSugar
 {
     /// <summary>
-    /// Members of the row become columns; any part that does not use the row is evaluated here and
-    /// sent as a parameter, except a null compared with == or !=, which becomes IS NULL or IS NOT NULL.
+    /// Members of the row become columns; any part that does not use the row is evaluated once here
+    /// and sent as a parameter, or as NULL when it is null; == or != NULL becomes IS NULL or IS NOT NULL.
     /// </summary>
     internal class ExpressionSql
     {
@@ -68,18 +68,25 @@ namespace SqlSugar
             }
             if (!UsesRow(e))
             {
-                return AddParameter(_parameters, Evaluate(e));
+                var value = Evaluate(e);
+                return value == null ? "NULL" : AddParameter(_parameters, value);
             }
             return e switch
             {
                 LambdaExpression lambda => Sql(lambda.Body),
                 MemberExpression member => EntityInfo.Quote(member.Member.Name),
-                BinaryExpression { NodeType: ExpressionType.Equal or ExpressionType.NotEqual } binary when !UsesRow(binary.Right) && Evaluate(binary.Right) == null =>
-                    $"({Sql(binary.Left)} IS {(binary.NodeType == ExpressionType.Equal ? "" : "NOT ")}NULL)",
-                BinaryExpression binary => $"({Sql(binary.Left)} {Operator(binary.NodeType)} {Sql(binary.Right)})",
+                BinaryExpression binary => Binary(binary),
                 MethodCallExpression call => Call(call),
                 _ => throw new NotSupportedException(e.ToString())
             };
+        }
+
+        private string Binary(BinaryExpression binary)
+        {
+            var (left, right) = (Sql(binary.Left), Sql(binary.Right));
+            return right == "NULL" && binary.NodeType is ExpressionType.Equal or ExpressionType.NotEqual
+                ? $"({left} IS {(binary.NodeType == ExpressionType.Equal ? "" : "NOT ")}NULL)"
+                : $"({left} {Operator(binary.NodeType)} {right})";
         }
 
         private string Call(MethodCallExpression call)
